@@ -10,7 +10,7 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		public string name;
+		public virtual string name { get; set; }
 		internal bool destroyed;
 
 		static bool Dead (Object o) => ReferenceEquals(o, null) || o.destroyed;
@@ -123,6 +123,7 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 		internal bool awoken, started;
+		public override string name { get => gameObject.name; set => gameObject.name = value; }
 		public Transform transform => gameObject.transform;
 		public T GetComponent<T> () where T : Component => gameObject.GetComponent<T>();
 		public Camera camera => GetComponent<Camera>();
