@@ -9,9 +9,10 @@ public static class Program
 {
 	static void Step (string text) => Console.WriteLine("== " + text);
 
-	static void Click (string name) => GameObject.Find(name).GetComponent<tk2dUIItem>().SimulateClick();
+	public static void Click (string name) => GameObject.Find(name).GetComponent<tk2dUIItem>().SimulateClick();
 
-	static void Drag (float fromX, float toX)
+	/// <summary>A mouse drag along the screen's middle row, then time for the pages to settle.</summary>
+	public static void Drag (float fromX, float toX)
 	{
 		Input.mousePosition = new Vector3(fromX, 300, 0);
 		Input.mouseButtonsDown.Add(0);
@@ -22,10 +23,17 @@ public static class Program
 	}
 
 	/// <summary>Runs frames until the condition holds, at most a minute of game time.</summary>
-	static void Until (Func<bool> condition)
+	public static void Until (Func<bool> condition)
 	{
 		for (int i = 0; i < 3000 && !condition(); i++) Application.RunFrames(1);
 		if (!condition()) throw new Exception("the game did not get there");
+	}
+
+	/// <summary>Sets the bus over the stop at z and holds it there until the door toggle shows.</summary>
+	public static void Arrive (float z)
+	{
+		Car.GetInstance().transform.position = new Vector3(0, 0, z);
+		Until(() => GameMain.GetInstance().doorToggle.gameObject.activeSelf);
 	}
 
 	public static int Main ()
@@ -61,10 +69,8 @@ public static class Program
 		Application.RunFrames(1);
 		Step($"{Application.loadedLevelName} (level {GameData.currentLevel}): camera at {Camera.main.transform.position}, loading widget removed: {LoadingWidgetControl.instance == null}");
 
-		Transform bus = Car.GetInstance().transform;
 		var door = GameMain.GetInstance().doorToggle;
-		bus.position = new Vector3(0, 0, 20);
-		Until(() => door.gameObject.activeSelf);
+		Arrive(20);
 		Step($"bus held over the get-on stop for {GameObject.Find("Cube").GetComponent<StopCube>().time:0.00} s: door toggle shown");
 		door.IsOn = true;
 		var passagers = Car.GetInstance().passagerControls;
@@ -86,8 +92,7 @@ public static class Program
 		Application.RunFrames(1);
 		Step($"continued: menu shown {GameObject.Find("StopMenu") != null}, isStop {GameData.isStop}");
 
-		bus.position = new Vector3(0, 0, 60);
-		Until(() => door.gameObject.activeSelf);
+		Arrive(60);
 		Step("bus held over the drop-off stop: door toggle shown");
 		door.IsOn = true;
 		Until(() => GameData.isWin);

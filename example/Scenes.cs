@@ -154,7 +154,9 @@ public static class Scenes
 			box.size = new Vector3(0.5f, 2, 0.5f);
 			getOn.passagersAll[i] = passager.gameObject;
 		}
-		Add<ArrowControl>("Arrow", getOn.transform).arrow = new Material();
+		var arrow = Add<ArrowControl>("Arrow", getOn.transform);
+		arrow.arrow = new Material();
+		arrow.offsetSpeed = 0.01f;
 		Stop("DropOffStop", 60, false);
 
 		var camera = MainCamera(new Vector3(10, 8, -10));
