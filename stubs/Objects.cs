@@ -88,9 +88,9 @@ namespace UnityEngine
 
 		public T GetComponent<T> () where T : Component => components.OfType<T>().FirstOrDefault();
 
-		public void SendMessage (string methodName)
+		public void SendMessage (string methodName, object value = null)
 		{
-			foreach (var component in components.ToArray()) Host.Call(component, methodName);
+			foreach (var component in components.ToArray()) Host.Call(component, methodName, value);
 		}
 
 		public static GameObject Find (string name) => Host.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);

@@ -136,8 +136,7 @@ namespace UnityEngine
 
 		static void Send (Collider to, string message, object argument)
 		{
-			if (to.gameObject.activeInHierarchy)
-				foreach (var component in to.gameObject.components.ToArray()) Host.Call(component, message, argument);
+			if (to.gameObject.activeInHierarchy) to.gameObject.SendMessage(message, argument);
 		}
 	}
 }
