@@ -86,10 +86,8 @@ public class PanCtrl : MonoBehaviour {
 			
 			int dir = 0;
 			// Vector2.Angle gives only the unsigned size of the step (0 to 180). The sign comes
-			// from comparing the arctangents of the two points' slopes.
-			float Point1arc = Mathf.Atan(cPoint.y/cPoint.x);
-			float Point2arc = Mathf.Atan(sPoint.y/sPoint.x);
-			if(Point1arc > Point2arc){
+			// from the cross product of the two points: positive when the finger turns counter-clockwise.
+			if(sPoint.x * cPoint.y - sPoint.y * cPoint.x > 0){
 				dir=1;
 			}else{
 				dir=-1;

@@ -90,7 +90,6 @@ namespace UnityEngine
 	{
 		public const float Deg2Rad = (float)(Math.PI / 180), Rad2Deg = (float)(180 / Math.PI);
 		public static float Abs (float f) => Math.Abs(f);
-		public static float Atan (float f) => (float)Math.Atan(f);
 		public static float Ceil (float f) => (float)Math.Ceiling(f);
 		public static float Clamp (float value, float min, float max) => value < min ? min : value > max ? max : value;
 		public static float Repeat (float t, float length) => Clamp(t - (float)Math.Floor(t / length) * length, 0, length);

@@ -121,11 +121,12 @@ public class LevelTests
 		Touch(50, 50, TouchPhase.Began);
 		Touch(400, 400, TouchPhase.Moved);
 		Assert.Equal(0, wheel.angle);
-		// Counter-clockwise in 30 degree steps; the steps across the vertical count back.
+		// Counter-clockwise in 30 degree steps; the steps across the vertical count on too.
 		for (int step = 0; step <= 20; step++)
 		{
 			float around = (10 + 30 * step) * Mathf.Deg2Rad;
 			Touch(400 + 100 * (float)System.Math.Cos(around), 300 + 100 * (float)System.Math.Sin(around), step == 0 ? TouchPhase.Began : TouchPhase.Moved);
+			if (step == 3) Assert.Equal(90, wheel.angle, 2);
 		}
 		Assert.Equal(360, wheel.angle);
 		Touch(400, 400, TouchPhase.Ended);
