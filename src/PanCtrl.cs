@@ -60,7 +60,7 @@ public class PanCtrl : MonoBehaviour {
 			
 			for(int i = 0 ; i < Input.touchCount ; i ++ ){
 				Touch touch = Input.GetTouch(i);
-				if(touch.phase == TouchPhase.Ended )
+				if(touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled )
 				{
 					if(touch.fingerId == fId)
 					{

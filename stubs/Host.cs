@@ -211,7 +211,7 @@ namespace UnityEngine
 	public enum RuntimePlatform { LinuxPlayer, WindowsEditor, Android }
 	public enum WrapMode { Default, Once, Loop, PingPong, ClampForever }
 	public enum KeyCode { Escape }
-	public enum TouchPhase { Began, Moved, Ended }
+	public enum TouchPhase { Began, Moved, Ended, Canceled }
 
 	public struct Touch
 	{
