@@ -47,7 +47,7 @@ public class StopMenu : MonoBehaviour {
 	public void Show ()
 	{
 		gameObject.active = true;
-		transform.localScale = new Vector3(1,1,1);
+		transform.localScale = new Vector3(0,0,1);
 		// isStop pauses passengers, rigidbodies and stop-zone timers.
 		GameData.isStop = true;
 		iTween.ScaleTo(gameObject,iTween.Hash("name","stopmenu","time",0.3,"x",1,"y",1,"EaseType","easeOutBack"));
