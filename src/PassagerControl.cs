@@ -1,8 +1,4 @@
 using UnityEngine;
-using System.Linq;
-using System;
-using E = System.Linq.Enumerable;
-using Object = UnityEngine.Object;
 
 /// <summary>
 /// Walks a passenger along the get-on or get-off spline while the game is neither stopped nor over.
