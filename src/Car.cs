@@ -154,7 +154,7 @@ public class Car :  MonoBehaviour{
 			offPathInxex=(onPathIndex+i)%getOffPath.Length;
 			// Passenger (i+2*start) wrapped gets path (start+i) wrapped, shuffling who walks which
 			// path.
-			passagerControls[(i+2*onPathIndex)%passagerControls.Length].InitSpine(getOnPath[offPathInxex],getOnSpeed[offPathInxex],getOffPath[offPathInxex],getOffSpeed[offPathInxex]);
+			passagerControls[(i+2*onPathIndex)%passagerControls.Length].InitSpline(getOnPath[offPathInxex],getOnSpeed[offPathInxex],getOffPath[offPathInxex],getOffSpeed[offPathInxex]);
 
 			Debug.Log("passager Index : "+(i+2*onPathIndex)%passagerControls.Length);
 

@@ -51,7 +51,7 @@ public class PassagerControl : MonoBehaviour {
 	/// Speeds are scaled by the animator's current speed, which is 1.5 when running and 0 when
 	/// paused. The passenger is placed at the get-on spline's start.
 	/// </summary>
-	public void InitSpine(Spline temGetOnSpline, float temGetOnSpeed, Spline temGetOffSpline, float temGetOffSpeed) {
+	public void InitSpline(Spline temGetOnSpline, float temGetOnSpeed, Spline temGetOffSpline, float temGetOffSpeed) {
 		getOnSpline = temGetOnSpline;
 		getOnSpeed = temGetOnSpeed * humanAnimator.speed;
 		
@@ -234,7 +234,7 @@ public class PassagerControl : MonoBehaviour {
 	
 	public void ResumeAnimation () {
 		pause = false;
-		// This value also scales walk speeds in InitSpine.
+		// This value also scales walk speeds in InitSpline.
 		humanAnimator.speed = 1.5f;
 	}
 	

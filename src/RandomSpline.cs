@@ -32,7 +32,7 @@ public class RandomSpline : MonoBehaviour
 		for(int i = 0; i < getOnSplines.Length; ++i)
 		{
 			index = (i + offset) % getOnSplines.Length;
-			passagers[i].InitSpine(getOnSplines[index], getOnSpeed[index],getOffSplines[index],getOffSpeed[index]);
+			passagers[i].InitSpline(getOnSplines[index], getOnSpeed[index],getOffSplines[index],getOffSpeed[index]);
 			
 		}
 	}

@@ -21,7 +21,7 @@ public class PartsTests
 		foreach (var (mode, expected) in new[] { (WrapMode.Once, 1f), (WrapMode.Loop, 0.3f), (WrapMode.PingPong, 0.7f) })
 		{
 			passager.wrapMode = mode;
-			passager.InitSpine(path, 1, path, 1);
+			passager.InitSpline(path, 1, path, 1);
 			Assert.Equal(0, Vector3.Distance(path.GetPositionOnSpline(expected), passager.transform.position), 3);
 		}
 	}
