@@ -60,8 +60,8 @@ public class StopStage : MonoBehaviour
 		// Both cubes must be occupied for more than 1 s. The vehicle's heading must also be within
 		// 20 degrees of the stop, and >340 covers the wrap near 360.
 		if(!winOver && !GameData.isGameOver && cube1.time > 1f && cube2.time > 1f){
-			float argle = Mathf.Abs(transform.eulerAngles.y - cube2.hitObject.transform.eulerAngles.y);
-			if(argle < 20 || argle > 340){
+			float angle = Mathf.Abs(transform.eulerAngles.y - cube2.hitObject.transform.eulerAngles.y);
+			if(angle < 20 || angle > 340){
 				winOver = true;
 				
 				// The door opens only for an empty bus at the get-on stop, or a loaded bus at a
