@@ -134,7 +134,7 @@ public class ChooseLevelControl : MonoBehaviour {
 			}
 		}
 		
-		FreshCurrenDot();
+		FreshCurrentDot();
 		
 	}
 	
@@ -170,7 +170,7 @@ public class ChooseLevelControl : MonoBehaviour {
 		return temp;
 	}
 	
-	void FreshCurrenDot()
+	void FreshCurrentDot()
 	{
 		if(currentDot!=currentPage)
 		{
