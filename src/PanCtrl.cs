@@ -15,7 +15,7 @@ public class PanCtrl : MonoBehaviour {
 	private int fId;
 	private Touch nowTouch;
 	tk2dSprite sprite;
-	int fint = -1 ;
+	int touchIndex = -1 ;
 	
 	public float backSpeed = 50;
 
@@ -47,7 +47,7 @@ public class PanCtrl : MonoBehaviour {
 					sprite.color = new Color(1,1,1,1f);
 					fId = touch.fingerId;
 					nowTouch = touch;
-					fint = i;
+					touchIndex = i;
 					cPoint.Set(nowTouch.position.x,nowTouch.position.y);
 					cPoint = cPoint - panCenter;
 					sPoint = cPoint ;
