@@ -63,7 +63,7 @@ public class Car :  MonoBehaviour{
 
 		// Editor debug runs take the level number from the scene name after its first five
 		// characters, so "Level12" gives 12.
-		if (GameData.isDebugVersioin && Application.platform ==RuntimePlatform.WindowsEditor && Application.loadedLevelName.Contains ("Level")) {
+		if (GameData.isDebugVersion && Application.platform ==RuntimePlatform.WindowsEditor && Application.loadedLevelName.Contains ("Level")) {
 
 			GameData.currentLevel=int.Parse(Application.loadedLevelName.Substring(5));
 			Debug.Log("Debug Level "+GameData.currentLevel);
@@ -146,15 +146,15 @@ public class Car :  MonoBehaviour{
 	{
 		// Random starting path; with 3 paths, Range(1,30)%3 gives 0 to 2.
 		int onPathIndex=Random.Range(1,getOnPath.Length*10)%getOnPath.Length;
-		int offPathInxex=0;
+		int pathIndex=0;
 		for(int i=0;i<passagerControls.Length;i++)
 		{
 			// One index serves all four arrays, so getOnPath, getOnSpeed and getOffSpeed need at
 			// least getOffPath's length.
-			offPathInxex=(onPathIndex+i)%getOffPath.Length;
+			pathIndex=(onPathIndex+i)%getOffPath.Length;
 			// Passenger (i+2*start) wrapped gets path (start+i) wrapped, shuffling who walks which
 			// path.
-			passagerControls[(i+2*onPathIndex)%passagerControls.Length].InitSpline(getOnPath[offPathInxex],getOnSpeed[offPathInxex],getOffPath[offPathInxex],getOffSpeed[offPathInxex]);
+			passagerControls[(i+2*onPathIndex)%passagerControls.Length].InitSpline(getOnPath[pathIndex],getOnSpeed[pathIndex],getOffPath[pathIndex],getOffSpeed[pathIndex]);
 
 			Debug.Log("passager Index : "+(i+2*onPathIndex)%passagerControls.Length);
 

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public static class GameData
 {
-	public static bool isDebugVersioin = false;
+	public static bool isDebugVersion = false;
 	public static int currentLevel = 1;
 
 	public static bool isOnSound = true;
