@@ -25,8 +25,8 @@ public class StartSurfaceButtonControl : MonoBehaviour {
 	/// </summary>
 	public void HidePic (){
 		animator.GetComponent<tk2dSpriteAnimator>().Stop();
-		t_Pic.transform.localScale = new Vector3(0,0,0);
-		t_txt.transform.localScale = new Vector3(0,0,0);
+		t_Pic.transform.localScale = Vector3.zero;
+		t_txt.transform.localScale = Vector3.zero;
 	}
 	
 	/// <summary>
@@ -42,10 +42,10 @@ public class StartSurfaceButtonControl : MonoBehaviour {
 	
 	IEnumerator ShowPic (float sec){
 		yield return new WaitForSeconds(sec*0.5f);
-		t_txt.transform.localScale = new Vector3(1,1,1);
+		t_txt.transform.localScale = Vector3.one;
 		iTween.MoveFrom(t_txt.gameObject, new Vector3(t_txt.transform.position.x, t_txt.transform.position.y + 0.08f, t_txt.transform.position.z), sec);
-		t_Pic.transform.localScale = new Vector3(1,1,1);
-		iTween.ScaleFrom(t_Pic.gameObject,new Vector3(0,0,0),sec);
+		t_Pic.transform.localScale = Vector3.one;
+		iTween.ScaleFrom(t_Pic.gameObject,Vector3.zero,sec);
 	}
 	
 }
